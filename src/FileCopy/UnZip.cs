@@ -8,7 +8,6 @@
  * names have no '..' segment are written, and Extract also sets Program flags when controller
  * firmware files are present.
  */
-using Nortevia;
 using System;
 using System.Windows.Forms;
 using System.Collections;
@@ -18,7 +17,7 @@ namespace FileCopy
 	internal class UnZip : IDisposable
 	{
 
-		private ICSharpCode.SharpZipLibCe.Zip.ZipInputStream _zipStream;
+		private ICSharpCode.SharpZipLib.Zip.ZipInputStream _zipStream;
 		private string _zipFile = "";
 		private string password = string.Empty;
         /// <summary>
@@ -60,7 +59,7 @@ namespace FileCopy
 		/// Only a readable stream is accepted. The old stream is closed, and the stored password is
 		/// reapplied to the new one.
 		/// </summary>
-		public bool SetZipInputStream(ICSharpCode.SharpZipLibCe.Zip.ZipInputStream stream)
+		public bool SetZipInputStream(ICSharpCode.SharpZipLib.Zip.ZipInputStream stream)
 		{
 			if (stream != null && stream.CanRead)
 			{
@@ -80,7 +79,7 @@ namespace FileCopy
         {
             if (_zipStream != null && _zipStream.CanRead)
                 _zipStream.Close();
-            _zipStream = new ICSharpCode.SharpZipLibCe.Zip.ZipInputStream(
+            _zipStream = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(
                 System.IO.File.OpenRead(path));
             SetPassword(password);
             System.Threading.Thread.Sleep(200);
@@ -114,7 +113,7 @@ namespace FileCopy
 			if (!string.IsNullOrEmpty(filePath) && System.IO.File.Exists(filePath))
 			{
 				this._zipFile = filePath;
-				ICSharpCode.SharpZipLibCe.Zip.ZipFile oo = new ICSharpCode.SharpZipLibCe.Zip.ZipFile(_zipFile);
+				ICSharpCode.SharpZipLib.Zip.ZipFile oo = new ICSharpCode.SharpZipLib.Zip.ZipFile(_zipFile);
 				_zipFileCount = oo.Count;
 				oo.Close();
 				return true;
@@ -158,7 +157,7 @@ namespace FileCopy
             this._frm.progressBar.Maximum = (int)_zipFileCount;
             this._frm.progressBar.Minimum = 0;
             this._frm.progressBar.Value = 0;
-            ICSharpCode.SharpZipLibCe.Zip.ZipEntry entry;
+            ICSharpCode.SharpZipLib.Zip.ZipEntry entry;
             string exceptionString = "";
             if (this._zipStream.CanRead)
             {
@@ -209,7 +208,7 @@ namespace FileCopy
             this._frm.progressBar.Maximum = (int)_zipFileCount;
             this._frm.progressBar.Minimum = 0;
             this._frm.progressBar.Value = 0;
-            ICSharpCode.SharpZipLibCe.Zip.ZipEntry entry;
+            ICSharpCode.SharpZipLib.Zip.ZipEntry entry;
             string exceptionString = "";
             if (this._zipStream.CanRead)
             {
@@ -233,7 +232,7 @@ namespace FileCopy
 										// is \Flashdisk\App, the line \old.dll gives
 										// \Flashdisk\App\old.dll, but old.dll gives
 										// \Flashdisk\Appold.dll.
-										result.Add(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase) + text);
+										result.Add(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + text);
                                     }
                                 }
                             }
@@ -261,7 +260,7 @@ namespace FileCopy
                 this._frm.progressBar.Maximum = (int)_zipFileCount;
                 this._frm.progressBar.Minimum = 0;
                 this._frm.progressBar.Value = 0;
-                ICSharpCode.SharpZipLibCe.Zip.ZipEntry entry;
+                ICSharpCode.SharpZipLib.Zip.ZipEntry entry;
                 string exceptionString = "";
                 for (int i = 0; i < this._zipFileCount; i++)
                 {
@@ -312,7 +311,7 @@ namespace FileCopy
 			catch { return false; }
 			return true;
 		}
-		public ICSharpCode.SharpZipLibCe.Zip.ZipInputStream getZipInputStream()
+		public ICSharpCode.SharpZipLib.Zip.ZipInputStream getZipInputStream()
 		{
 			return _zipStream;
 		}
@@ -399,7 +398,7 @@ namespace FileCopy
 		{
 			if (!string.IsNullOrEmpty(fileName))
 			{
-				ICSharpCode.SharpZipLibCe.Zip.ZipFile ff = new ICSharpCode.SharpZipLibCe.Zip.ZipFile(_zipFile);
+				ICSharpCode.SharpZipLib.Zip.ZipFile ff = new ICSharpCode.SharpZipLib.Zip.ZipFile(_zipFile);
 				return ff.FindEntry(fileName, ignoreCase) > -1;
 			}
 			return false;
@@ -410,7 +409,7 @@ namespace FileCopy
 		/// </summary>
 		public bool ExtractSingleFile(string fileName)
 		{
-			ICSharpCode.SharpZipLibCe.Zip.ZipEntry entry;
+			ICSharpCode.SharpZipLib.Zip.ZipEntry entry;
 			//zipFile stream has to be set first!!
 			{
 				for (int i = 0; i < _zipFileCount; i++)
@@ -430,7 +429,7 @@ namespace FileCopy
 		/// parent folder from the last backslash, does not count files and does not skip
 		/// Program.updName.
 		/// </summary>
-		public static string ExtractOneFile(string filePath, ICSharpCode.SharpZipLibCe.Zip.ZipInputStream zipStream)
+		public static string ExtractOneFile(string filePath, ICSharpCode.SharpZipLib.Zip.ZipInputStream zipStream)
 		{
 			System.IO.FileStream fs = null;
 			byte[] buf = new byte[4096];

@@ -3,16 +3,15 @@
  * target file. Callers construct it, may set a password and a compression level, add files one at
  * a time, and then call Finish. Each step reports failure by returning false instead of throwing.
  */
-using Nortevia;
 using System;
 using System.Drawing;
 namespace FileCopy
 {
 	internal class ZipCf: IDisposable
 	{
-		ICSharpCode.SharpZipLibCe.Zip.ZipOutputStream _zipStream;
+		ICSharpCode.SharpZipLib.Zip.ZipOutputStream _zipStream;
 		private string _zipFile;
-		ICSharpCode.SharpZipLibCe.Checksums.Crc32 _crc = new ICSharpCode.SharpZipLibCe.Checksums.Crc32();
+		ICSharpCode.SharpZipLib.Checksum.Crc32 _crc = new ICSharpCode.SharpZipLib.Checksum.Crc32();
 		/// <summary>
 		/// Any failure while creating the file is swallowed and leaves _zipStream null. The setters
 		/// then return false, and AddFile and Finish fail inside their catch blocks.
@@ -25,7 +24,7 @@ namespace FileCopy
 				{
 					_zipFile = System.IO.Path.ChangeExtension(file, ".zip");
 				}
-				_zipStream = new ICSharpCode.SharpZipLibCe.Zip.ZipOutputStream(System.IO.File.Create(file));
+				_zipStream = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(System.IO.File.Create(file));
 			}
 			catch
 			{ }
@@ -85,12 +84,12 @@ namespace FileCopy
 			{
 				// Only the bare file name becomes the entry name. Files with the same name from
 				// different folders therefore produce duplicate entries.
-				ICSharpCode.SharpZipLibCe.Zip.ZipEntry entry = new ICSharpCode.SharpZipLibCe.Zip.ZipEntry(System.IO.Path.GetFileName(filePath));
+				ICSharpCode.SharpZipLib.Zip.ZipEntry entry = new ICSharpCode.SharpZipLib.Zip.ZipEntry(System.IO.Path.GetFileName(filePath));
 				System.IO.FileInfo fileinfo = new System.IO.FileInfo(filePath);
 				entry.DateTime = fileinfo.LastWriteTime;
 				entry.ExternalFileAttributes = (int)fileinfo.Attributes;
 				entry.Size = fileinfo.Length;
-				entry.CompressionMethod = ICSharpCode.SharpZipLibCe.Zip.CompressionMethod.Deflated;
+				entry.CompressionMethod = ICSharpCode.SharpZipLib.Zip.CompressionMethod.Deflated;
 				_zipStream.PutNextEntry(entry);
 				if (WriteFileStream(filePath)) return true;
 				return false;
