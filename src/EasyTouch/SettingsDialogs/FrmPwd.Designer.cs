@@ -117,6 +117,7 @@ namespace EasyTouch.SettingsDialogs
             this.FormBorderStyle = global::System.Windows.Forms.FormBorderStyle.None;
             this.MinimizeBox = false;
             this.Name = "FrmPwd";
+            this.StartPosition = global::System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "FrmPwd";
             this.Load += new global::System.EventHandler(this.FrmPwd_Load);
             this.Paint += new global::System.Windows.Forms.PaintEventHandler(this.FrmPwd_Paint);
