@@ -22,4 +22,4 @@ else
   mkdir -p /Harddisk
 fi
 mkdir -p /Flashdisk
-echo "device: Trizeps-6, unit type $type, LCID $lang, USB stick: ${3:-yes}"
+echo "device: Trizeps-6, unit type $type, LCID $lang, USB stick: $([ "$3" = nostick ] && echo no || echo yes)"
