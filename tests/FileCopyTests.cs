@@ -87,6 +87,11 @@ public class FileCopyTests
         Registry.SetValue(@"HKEY_CURRENT_USER\MUI", "CurLang", 0x1009);
         CShared.ChangeDisplayOrientation();
         Assert.Equal(ScreenOrientation.Angle0, SystemSettings.ScreenOrientation);
+
+        // A language stored as text is no LCID: the screen stays as it is.
+        Registry.SetValue(@"HKEY_CURRENT_USER\MUI", "CurLang", "en-US");
+        CShared.ChangeDisplayOrientation();
+        Assert.Equal(ScreenOrientation.Angle0, SystemSettings.ScreenOrientation);
     }
 
     [Fact]

@@ -56,5 +56,9 @@ public class FrmPwdTests
         bounds = ShownBounds();
         Assert.Equal((screen.Height - bounds.Height) / 2, bounds.Y);
         Assert.Equal((screen.Width - bounds.Width) / 2, bounds.X);
+
+        // An LCID stored as text is not 4105.
+        Registry.SetValue(@"HKEY_LOCAL_MACHINE\nls\overrides", "LCID", "en-CA");
+        Assert.Equal((screen.Height - bounds.Height) / 2, ShownBounds().Y);
     }
 }

@@ -43,14 +43,14 @@ namespace FileCopy
             if (devDetector.isTrizepsVI() == enum_Trizeps_Version.TrizepsVI)
             {
 
-                if (LCID_GERMAN == (int)Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\MUI", "CurLang", int.MinValue))
+                if (LCID_GERMAN == (Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\MUI", "CurLang", int.MinValue) as int?))
                 {
                     if (Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation != Microsoft.WindowsCE.Forms.ScreenOrientation.Angle0)
                     {
                         Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation = Microsoft.WindowsCE.Forms.ScreenOrientation.Angle0;
                     }
                 }
-                else if (LCID_ENGLISH == (int)Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\MUI", "CurLang", int.MinValue))
+                else if (LCID_ENGLISH == (Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\MUI", "CurLang", int.MinValue) as int?))
                 {
                     if (Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation != Microsoft.WindowsCE.Forms.ScreenOrientation.Angle90)
                     {
@@ -60,7 +60,7 @@ namespace FileCopy
             }
             else
             {
-                if (LCID_ENGLISH == (int)Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\nls\overrides", "LCID", int.MinValue))
+                if (LCID_ENGLISH == (Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\nls\overrides", "LCID", int.MinValue) as int?))
                 {
 
                     if (Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation != Microsoft.WindowsCE.Forms.ScreenOrientation.Angle90)
@@ -68,7 +68,7 @@ namespace FileCopy
                         Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation = Microsoft.WindowsCE.Forms.ScreenOrientation.Angle90;
                     }
                 }
-                else if (LCID_GERMAN == (int)Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\nls\overrides", "LCID", int.MinValue))
+                else if (LCID_GERMAN == (Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\nls\overrides", "LCID", int.MinValue) as int?))
                 {
 
                     if (Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation != Microsoft.WindowsCE.Forms.ScreenOrientation.Angle0)

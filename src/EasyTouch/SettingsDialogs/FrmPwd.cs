@@ -16,7 +16,7 @@ namespace EasyTouch.SettingsDialogs
 
             Rectangle screenBounds = Screen.PrimaryScreen.WorkingArea;
 
-            if (4105 == (int)Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\nls\overrides", "LCID", int.MinValue))
+            if (4105 == (Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\nls\overrides", "LCID", int.MinValue) as int?))
             {
                 this.Location = new Point((screenBounds.Width - this.Width) / 2, screenBounds.Height - this.Height);
             }
