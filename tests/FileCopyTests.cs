@@ -190,13 +190,19 @@ public class FileCopyTests
     [Fact]
     public void J9_ExtractSingleFileWritesTheFirstEntryOfThatName()
     {
-        MakeArchive("/Harddisk/one.zip", Program.updPassword, "a.txt", "a", "Config.XML", "first", "config.xml", "second");
+        MakeArchive("/Harddisk/one.zip", Program.updPassword, "a.txt", "a", "Config.XML", "first", "config.xml", "second",
+            "sub/data.bin", "data");
         UnZip unZip = new UnZip("/Harddisk/one.zip", Program.updPassword);
         unZip.OpenStream();
         Assert.True(unZip.ExtractSingleFile("CONFIG.xml"));
+        unZip.ResetStream();
+        Assert.True(unZip.ExtractSingleFile("sub/data.bin"));
+        unZip.ResetStream();
+        Assert.False(unZip.ExtractSingleFile("missing.txt"));
         unZip.Close();
         Assert.Equal(new[] { "/Flashdisk/Config.XML" }, Directory.GetFiles("/Flashdisk"));
         Assert.Equal("first", File.ReadAllText("/Flashdisk/Config.XML"));
+        Assert.Equal("data", File.ReadAllText("/Flashdisk/sub/data.bin"));
     }
 
     [Fact]

@@ -398,8 +398,8 @@ namespace FileCopy
 		{
 			if (!string.IsNullOrEmpty(fileName))
 			{
-				ICSharpCode.SharpZipLib.Zip.ZipFile ff = new ICSharpCode.SharpZipLib.Zip.ZipFile(_zipFile);
-				return ff.FindEntry(fileName, ignoreCase) > -1;
+				using (ICSharpCode.SharpZipLib.Zip.ZipFile ff = new ICSharpCode.SharpZipLib.Zip.ZipFile(_zipFile))
+					return ff.FindEntry(fileName, ignoreCase) > -1;
 			}
 			return false;
 		}
@@ -410,6 +410,7 @@ namespace FileCopy
 		public bool ExtractSingleFile(string fileName)
 		{
 			ICSharpCode.SharpZipLib.Zip.ZipEntry entry;
+			string error = "Not found";
 			//zipFile stream has to be set first!!
 			{
 				for (int i = 0; i < _zipFileCount; i++)
@@ -417,16 +418,16 @@ namespace FileCopy
 					entry = _zipStream.GetNextEntry();
 					if (entry.Name.ToLower() == fileName.ToLower() && entry.IsCrypted == true && IsRelativeEntryName(entry.Name))
 					{
-						ExtractOneFile(@"\Flashdisk\" + entry.Name, _zipStream);
+						error = ExtractOneFile(@"\Flashdisk\" + entry.Name, _zipStream);
 						break;
 					}
 				}
 			}
-			return true;
+			return error == "";
 		}
 		/// <summary>
 		/// Works on any stream passed in. Unlike ExtractFile, it reads 4096-byte blocks, takes the
-		/// parent folder from the last backslash, does not count files and does not skip
+		/// parent folder from the last backslash or '/', does not count files and does not skip
 		/// Program.updName.
 		/// </summary>
 		public static string ExtractOneFile(string filePath, ICSharpCode.SharpZipLib.Zip.ZipInputStream zipStream)
@@ -445,7 +446,7 @@ namespace FileCopy
 						{
 							try
 							{
-								string path = filePath.Substring(0, filePath.LastIndexOf('\\'));
+								string path = filePath.Substring(0, filePath.LastIndexOfAny(new char[] { '\\', '/' }));
 								if (!System.IO.Directory.Exists(path)) System.IO.Directory.CreateDirectory(path);
 							}
 							catch { }
