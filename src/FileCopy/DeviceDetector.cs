@@ -76,7 +76,8 @@ namespace FileCopy
                     if (file.Name.StartsWith(prefix) && file.Extension.ToLower() == ".zip")
                     {
                         string version = file.Name.Substring(prefix.Length, 4);
-                        if (Convert.ToInt32(toInstall) < Convert.ToInt32(version))
+                        int number;
+                        if (int.TryParse(version, out number) && Convert.ToInt32(toInstall) < number)
                         {
                             toInstall = version;
                             UpdateFiles = file.FullName;
@@ -100,17 +101,18 @@ namespace FileCopy
             string suffix = "";
 
             FileCopy.Update.RegistryRead regg = new FileCopy.Update.RegistryRead();
-            suffix = "[" + regg.GetDeviceSize().ToString().Replace("GROESSE_", "") + "]".ToLower();
+            suffix = ("[" + regg.GetDeviceSize().ToString().Replace("GROESSE_", "") + "]").ToLower();
 
             try
             {
                 fileInfo = dir.GetFiles();
                 foreach (FileInfo file in fileInfo)
                 {
-                    if (file.Name.StartsWith(prefix) && file.Extension.ToLower() == ".zip" && file.Name.EndsWith(suffix + ".zip"))
+                    if (file.Name.StartsWith(prefix) && file.Extension.ToLower() == ".zip" && file.Name.ToLower().EndsWith(suffix + ".zip"))
                     {
                         string version = file.Name.Substring(prefix.Length, 4);
-                        if (Convert.ToInt32(toInstall) < Convert.ToInt32(version))
+                        int number;
+                        if (int.TryParse(version, out number) && Convert.ToInt32(toInstall) < number)
                         {
                             toInstall = version;
                             UpdateFiles = file.FullName;
@@ -140,7 +142,8 @@ namespace FileCopy
                     if (file.Name.StartsWith(prefix) && file.Extension.ToLower() == ".zip")
                     {
                         string version = file.Name.Substring(prefix.Length, 4);
-                        if (Convert.ToInt32(toInstall) < Convert.ToInt32(version))
+                        int number;
+                        if (int.TryParse(version, out number) && Convert.ToInt32(toInstall) < number)
                         {
                             toInstall = version;
                             UpdateFiles = file.FullName;

@@ -24,7 +24,7 @@ namespace FileCopy
 				{
 					_zipFile = System.IO.Path.ChangeExtension(file, ".zip");
 				}
-				_zipStream = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(System.IO.File.Create(file));
+				_zipStream = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(System.IO.File.Create(_zipFile ?? file));
 			}
 			catch
 			{ }
