@@ -100,8 +100,8 @@ namespace FileCopy
             string toInstall = "0000";
             string suffix = "";
 
-            FileCopy.Update.RegistryRead regg = new FileCopy.Update.RegistryRead();
-            suffix = ("[" + regg.GetDeviceSize().ToString().Replace("GROESSE_", "") + "]").ToLower();
+            FileCopy.Update.RegistryRead registryRead = new FileCopy.Update.RegistryRead();
+            suffix = ("[" + registryRead.GetDeviceSize().ToString().Replace("GROESSE_", "") + "]").ToLower();
 
             try
             {

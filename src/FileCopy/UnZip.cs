@@ -113,9 +113,9 @@ namespace FileCopy
 			if (!string.IsNullOrEmpty(filePath) && System.IO.File.Exists(filePath))
 			{
 				this._zipFile = filePath;
-				ICSharpCode.SharpZipLib.Zip.ZipFile oo = new ICSharpCode.SharpZipLib.Zip.ZipFile(_zipFile);
-				_zipFileCount = oo.Count;
-				oo.Close();
+				ICSharpCode.SharpZipLib.Zip.ZipFile archive = new ICSharpCode.SharpZipLib.Zip.ZipFile(_zipFile);
+				_zipFileCount = archive.Count;
+				archive.Close();
 				return true;
 			}
 			return false;
@@ -398,8 +398,8 @@ namespace FileCopy
 		{
 			if (!string.IsNullOrEmpty(fileName))
 			{
-				using (ICSharpCode.SharpZipLib.Zip.ZipFile ff = new ICSharpCode.SharpZipLib.Zip.ZipFile(_zipFile))
-					return ff.FindEntry(fileName, ignoreCase) > -1;
+				using (ICSharpCode.SharpZipLib.Zip.ZipFile archive = new ICSharpCode.SharpZipLib.Zip.ZipFile(_zipFile))
+					return archive.FindEntry(fileName, ignoreCase) > -1;
 			}
 			return false;
 		}
