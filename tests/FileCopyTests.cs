@@ -75,7 +75,7 @@ public class FileCopyTests
     }
 
     [Fact]
-    public void J1_OrientationFollowsTheLanguageOfTheModule()
+    public void OrientationFollowsTheLanguageOfTheModule()
     {
         Registry.SetValue(@"HKEY_LOCAL_MACHINE\Ident", "ModulType", "Trizeps-4");
         SystemSettings.ScreenOrientation = ScreenOrientation.Angle0;
@@ -95,7 +95,7 @@ public class FileCopyTests
     }
 
     [Fact]
-    public void J2_RefusedUnitTypeShowsTheMessageAndInstallsNothing()
+    public void RefusedUnitTypeShowsTheMessageAndInstallsNothing()
     {
         Registry.SetValue(Unit, "Type", 1);
         MakeArchive("/Harddisk/UPD_0001.zip", Program.updPassword, "a.txt", "a");
@@ -112,7 +112,7 @@ public class FileCopyTests
     }
 
     [Fact]
-    public void J3_NoStickIsReportedAndNothingIsInstalled()
+    public void NoStickIsReportedAndNothingIsInstalled()
     {
         Registry.LocalMachine.DeleteSubKeyTree(@"Drivers\Active\05");
         MakeArchive("/Harddisk/UPD_0001.zip", Program.updPassword, "a.txt", "a");
@@ -121,7 +121,7 @@ public class FileCopyTests
     }
 
     [Fact]
-    public void J4_NewestArchiveOfEachKindAndTheUnitsSizeWin()
+    public void NewestArchiveOfEachKindAndTheUnitsSizeWin()
     {
         foreach (string name in new[] { "UPD_0003.zip", "UPD_0012_x.zip", "UPD_0009.zip", "SD_0100.zip", "SD_0002.zip",
             "CB_0002[06_10_MINI].zip", "CB_0005[06_20_MINI].zip", "CB_0007.zip" })
@@ -133,7 +133,7 @@ public class FileCopyTests
     }
 
     [Fact]
-    public void J5_WrongPasswordRefusesTheArchive()
+    public void WrongPasswordRefusesTheArchive()
     {
         MakeArchive("/Harddisk/UPD_0001.zip", "other", "UpdateInfo.txt", "notes", "a.txt", "a");
         Assert.Contains("Wrong password, refused: /Harddisk/UPD_0001.zip", Listed(RunUpdate()));
@@ -141,7 +141,7 @@ public class FileCopyTests
     }
 
     [Fact]
-    public void J6_ProgramInstallsTheArchiveIntoTheFlashdisk()
+    public void ProgramInstallsTheArchiveIntoTheFlashdisk()
     {
         MakeArchive("/Harddisk/UPD_0001.zip", Program.updPassword, "app/main.txt", "main", "ecp7000/sm.bin", "fw",
             "ECP7001/SM.BIN", "fw2", "FileCopy.exe", "new program");
@@ -158,7 +158,7 @@ public class FileCopyTests
     }
 
     [Fact]
-    public void J6_ParentFolderEntryIsRefused()
+    public void ParentFolderEntryIsRefused()
     {
         MakeArchive("/Harddisk/UPD_0001.zip", Program.updPassword, "a.txt", "a", "../evil.txt", "evil", "b.txt", "b");
         string[] listed = Listed(RunUpdate());
@@ -169,7 +169,7 @@ public class FileCopyTests
     }
 
     [Fact]
-    public void J7_FilesOnTheDeleteListAreDeletedBeforeTheInstall()
+    public void FilesOnTheDeleteListAreDeletedBeforeTheInstall()
     {
         string folder = Path.GetDirectoryName(typeof(Program).Assembly.Location);
         File.WriteAllText(Path.Combine(folder, "old.dll"), "old");
@@ -180,7 +180,7 @@ public class FileCopyTests
     }
 
     [Fact]
-    public void J8_NotesAreShownLineByLine()
+    public void NotesAreShownLineByLine()
     {
         MakeArchive("/Harddisk/UPD_0001.zip", Program.updPassword, "a.txt", "a", Program.infoFileName, "Version 2\nNew recipes\n");
         string[] listed = Listed(RunUpdate());
@@ -188,7 +188,7 @@ public class FileCopyTests
     }
 
     [Fact]
-    public void J9_ExtractSingleFileWritesTheFirstEntryOfThatName()
+    public void ExtractSingleFileWritesTheFirstEntryOfThatName()
     {
         MakeArchive("/Harddisk/one.zip", Program.updPassword, "a.txt", "a", "Config.XML", "first", "config.xml", "second",
             "sub/data.bin", "data");
@@ -206,7 +206,7 @@ public class FileCopyTests
     }
 
     [Fact]
-    public void J10_ZipCfBuildsAnArchiveThatTheProgramInstalls()
+    public void ZipCfBuildsAnArchiveThatTheProgramInstalls()
     {
         string source = Path.Combine(Path.GetTempPath(), "zipcf-" + Guid.NewGuid());
         Directory.CreateDirectory(source);

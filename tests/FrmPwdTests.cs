@@ -25,7 +25,7 @@ public class FrmPwdTests
     }
 
     [Fact]
-    public void J11_OnlyThePasswordGivesYes_AndTheKeyboardIsOffAfterClosing()
+    public void OnlyThePasswordGivesYes_AndTheKeyboardIsOffAfterClosing()
     {
         Registry.SetValue(@"HKEY_LOCAL_MACHINE\nls\overrides", "LCID", 0x0409);
         InputPanel inputPanel = new InputPanel();
@@ -46,7 +46,7 @@ public class FrmPwdTests
     }
 
     [Fact]
-    public void J11_DialogSitsAtTheBottomOnlyAtLcid4105()
+    public void DialogSitsAtTheBottomOnlyAtLcid4105()
     {
         Rectangle screen = Screen.PrimaryScreen.WorkingArea;
         Registry.SetValue(@"HKEY_LOCAL_MACHINE\nls\overrides", "LCID", 4105);
